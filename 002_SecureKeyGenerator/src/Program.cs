@@ -1,0 +1,22 @@
+using SecureKeyGenerator.Context;
+using System;
+
+namespace SecureKeyGenerator
+{
+    public class Program
+    {
+        private static void Main(string[] args)
+        {
+            var metaData = "Sample data (Optional)";
+
+            var encryptionContext = new EncryptionContext();
+            (var publicKey, var privateKey) = encryptionContext.RsaEncryption.GeneratePublicAndPrivateKey();
+
+            var keyGenServices = new KeyGenServices(publicKey, privateKey, metaData); //Step 1
+
+            var encryptedSerialNumber = keyGenServices.GetSerialNumber(); // Step 2
+            var activationCode = keyGenServices.GetActivationCode(encryptedSerialNumber); //Step 3
+            _ = keyGenServices.CheckUserValidation(activationCode); // authenticate user
+        }
+    }
+}
