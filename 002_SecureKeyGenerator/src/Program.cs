@@ -15,8 +15,10 @@ namespace SecureKeyGenerator
             var keyGenServices = new KeyGenServices(publicKey, privateKey, metaData); //Step 1
 
             var encryptedSerialNumber = keyGenServices.GetSerialNumber(); // Step 2
+            Console.WriteLine(encryptedSerialNumber);
             var activationCode = keyGenServices.GetActivationCode(encryptedSerialNumber); //Step 3
-            _ = keyGenServices.CheckUserValidation(activationCode); // authenticate user
+            Console.WriteLine(activationCode);
+            Console.WriteLine(keyGenServices.CheckUserValidation(activationCode)); // authenticate user
         }
     }
 }

@@ -11,4 +11,7 @@ namespace SecureKeyGenerator.EncryptionCenter.Interfaces
     {
         Tuple<string, string> GeneratePublicAndPrivateKey();
     }
+    public interface ITripleDesEncryption : IEncryptionBase
+    {
+    }
 }

@@ -1,0 +1,7 @@
+namespace DraveNo.Models.Context.Interfaces
+{
+    public interface IJsonContext
+    {
+        ProfileRepository ProfileRepository { get; }
+    }
+}

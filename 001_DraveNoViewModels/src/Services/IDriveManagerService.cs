@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DraveNo.ViewModels.Services
+{
+    public interface IDriveManagerService
+    {
+        IEnumerable<string> GetDriveNames();
+    }
+}

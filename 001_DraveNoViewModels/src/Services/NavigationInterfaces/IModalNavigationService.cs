@@ -1,0 +1,6 @@
+namespace DraveNo.ViewModels.Services.NavigationInterfaces
+{
+    public interface IModalNavigationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DraveNo.ViewModels.Services
+{
+    public class ProcessService : IProcessService
+    {
+    }
+}

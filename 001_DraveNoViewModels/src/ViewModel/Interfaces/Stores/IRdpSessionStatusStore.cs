@@ -1,0 +1,6 @@
+namespace DraveNo.ViewModel.Interfaces.Stores
+{
+    public interface IRdpSessionStatusStore
+    {
+    }
+}

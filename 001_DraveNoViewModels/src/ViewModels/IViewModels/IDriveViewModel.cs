@@ -1,0 +1,8 @@
+namespace DraveNo.ViewModels.ViewModels.IViewModels
+{
+    public interface IDriveViewModel : IBaseViewModel
+    {
+        string DriveName { get; set; }
+        bool IsChecked { get; set; }
+    }
+}

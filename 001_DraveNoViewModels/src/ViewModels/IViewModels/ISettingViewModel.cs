@@ -1,0 +1,6 @@
+namespace DraveNo.ViewModels.ViewModels.IViewModels
+{
+    public interface ISettingViewModel : IBaseViewModel
+    {
+    }
+}

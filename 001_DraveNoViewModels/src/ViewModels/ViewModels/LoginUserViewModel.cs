@@ -1,0 +1,8 @@
+using DraveNo.ViewModels.ViewModels.IViewModels;
+
+namespace DraveNo.ViewModels.ViewModels.ViewModels
+{
+    public class LoginUserViewModel : BaseViewModel, ILoginUserViewModel
+    {
+    }
+}
