@@ -91,8 +91,7 @@ namespace DraveNo.ViewModels.Utilities
         {
             return port != null
                 && Regex.IsMatch(port, Constants.PORT_PATTERN)
-                && int.Parse(port) >= Constants.MIN_PORT
-                && int.Parse(port) <= Constants.MAX_PORT;
+                && int.Parse(port) is >= Constants.MIN_PORT and <= Constants.MAX_PORT;
         }
     }
 }
