@@ -46,7 +46,7 @@ namespace DraveNo.ViewModels
         public const int MIN_PORT = 1;
         public const int MAX_PORT = 65535;
 
-        private static string RootPath => System.AppDomain.CurrentDomain.BaseDirectory;
+        private static string RootPath => AppDomain.CurrentDomain.BaseDirectory;
         private static string RdpFilesDirectoryName => "temp";
         /// <summary>
         /// Creates the directory on first access, so every read of this property may touch the file
@@ -56,7 +56,7 @@ namespace DraveNo.ViewModels
         {
             get
             {
-                string path = Path.Combine(RootPath, RdpFilesDirectoryName) ?? "";
+                string path = Path.Combine(RootPath, RdpFilesDirectoryName);
                 if(!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);

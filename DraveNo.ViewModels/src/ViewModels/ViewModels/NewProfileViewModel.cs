@@ -288,10 +288,10 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
             _logger.Information("Set IsTaskInProgress flag to true.");
 
 
-            _logger.Information($"Command method called.");
+            _logger.Information("Command method called.");
             await Task.Delay(Constants.TimeDelay);
 
-            _logger.Information($"Construct the key for the new profile.");
+            _logger.Information("Construct the key for the new profile.");
             // The key is only written to the log; duplicate checks build their own key in
             // CanCreateProfile. Port must not be null here or ToString throws.
             string key = Convertors.ProfileKeyBuilder(Username, Ip, this.Port.ToString());
@@ -312,7 +312,7 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
             // Appends only the new profile rather than rewriting the whole list.
             _jsonContext.ProfileRepository.SaveRDPConfig(new List<RDPProfile>() { rdpProfile },
                 DraveNo.Models.Utilities.Constants.WRITE_JSON_MODE.Append);
-            _logger.Information($"Added has been created RDPProfile into 'config.json' file with 'Append' method.");
+            _logger.Information("Added has been created RDPProfile into 'config.json' file with 'Append' method.");
 
             IsTaskInProgress = false;
             _logger.Information("Set IsTaskInProgress flag to false.");
@@ -328,11 +328,11 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
         /// </summary>
         public bool CanCreateProfile(object parameter)
         {
-            _logger.Information($"Construct the key for the new profile.");
+            _logger.Information("Construct the key for the new profile.");
             // Check if the input is valid.
             var isValidInput = ValidateInput.IsValidInputCreateUserForm(Username, Ip, Port);
 
-            string key = Convertors.ProfileKeyBuilder(Username, Ip, Port?.ToString());
+            string key = Convertors.ProfileKeyBuilder(Username, Ip, Port);
 
             // Zero means no profile is selected, so every existing profile with the same key
             // counts as a duplicate.
@@ -419,7 +419,7 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
                 IsRedirectPrinters = selectedProfile.IsRedirectPrinter;
                 // Profiles saved without drives get an empty list, so the view never binds to
                 // null.
-                Drives = (!(selectedProfile.Drives is null)) ?
+                Drives = selectedProfile.Drives is not null ?
                             new ObservableCollection<IDriveViewModel>((from d in selectedProfile.Drives
                                                                        select new DriveViewModel()
                                                                        {
