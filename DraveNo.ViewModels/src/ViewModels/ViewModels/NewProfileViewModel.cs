@@ -23,7 +23,7 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
     /// </summary>
     public class NewProfileViewModel : BaseViewModel, INewProfileViewModel
     {
-        #region BackDoors
+        #region Public Fields
         /// <summary>
         /// Public so that other code can read them, but readonly, so they are set only in the
         /// constructor.
@@ -106,7 +106,7 @@ namespace DraveNo.ViewModels.ViewModels.ViewModels
             set => SetField(ref _username, value, nameof(Username));
         }
 
-        // Password property with SetField and OnPropertyChanged
+        // EncryptedPassword property with SetField and OnPropertyChanged
         public string? EncryptedPassword
         {
             get => _encryptedPassword;
