@@ -12,11 +12,11 @@ namespace SecureKeyGenerator
             var encryptionContext = new EncryptionContext();
             (var publicKey, var privateKey) = encryptionContext.RsaEncryption.GeneratePublicAndPrivateKey();
 
-            var keyGenServices = new KeyGenServices(publicKey, privateKey, metaData); //Step 1
+            var keyGenServices = new KeyGenServices(publicKey, privateKey, metaData);
 
-            var encryptedSerialNumber = keyGenServices.GetSerialNumber(); // Step 2
+            var encryptedSerialNumber = keyGenServices.GetSerialNumber();
             Console.WriteLine(encryptedSerialNumber);
-            var activationCode = keyGenServices.GetActivationCode(encryptedSerialNumber); //Step 3
+            var activationCode = keyGenServices.GetActivationCode(encryptedSerialNumber);
             Console.WriteLine(activationCode);
             Console.WriteLine(keyGenServices.CheckUserValidation(activationCode)); // authenticate user
         }
